@@ -153,7 +153,7 @@ namespace SimpleAcquisition.SDFiData
             _patientName = string.Format("{0} {1}", patientData.LastName, patientData.FirstName);
             _chartID = patientData.ChartID;
             _isVisible = true;
-            _birthDate = CommonUtility.LongToDate(patientData.BirthdayData.MilliSecondsSinceEpoch);
+            _birthDate = DataConverter.LongToDate(patientData.BirthdayData.MilliSecondsSinceEpoch);
             _age = _birthDate.GetAge();
             _gender = (GenderType)patientData.Gender;
             if (lastViewedDate.HasValue)
