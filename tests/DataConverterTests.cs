@@ -66,6 +66,13 @@ namespace DataModule.Tests
         }
 
         [Fact]
+        public void UnixTimeStampToDateTime_StartsAtTheEpochInUtc()
+        {
+            DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            Assert.Equal(epoch.AddMilliseconds(90000).ToLocalTime(), DataConverter.UnixTimeStampToDateTime(90000));
+        }
+
+        [Fact]
         public void GetAngleFromMatrix_GivesRotationsAndFlips()
         {
             Assert.Equal(90, DataConverter.GetAngleFromMatrix(new InitialTransfromData { M11 = 0, M21 = 1 }), 6);

@@ -116,5 +116,12 @@ namespace DataModule.Tests
             Assert.Equal(AgeOn(new DateTime(2000, 6, 1)), fromWeb.Age);
             Assert.Equal(GenderType.Male, fromWeb.Gender);
         }
+
+        [Fact]
+        public void PatientData_MarksAResiNoOfTheWrongLengthOrDateInvalid()
+        {
+            Assert.True(Searched(12345, "1985-03-04").InvalidRegiNo);
+            Assert.True(Searched(9013011).InvalidRegiNo);
+        }
     }
 }

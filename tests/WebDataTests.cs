@@ -64,6 +64,12 @@ namespace DataModule.Tests
         }
 
         [Fact]
+        public void ConvertOverlay_GivesUnknownForAnUnknownType()
+        {
+            Assert.Equal(One2OverlayType.unknown, WebOverlayData.ConvertOverlay("fixture_x"));
+        }
+
+        [Fact]
         public void GetExtensionAndNewSeries_NameFormatsAndSubtypes()
         {
             Assert.Equal(DataFmtType.jpeg, WebUtility.GetExtension(".JPG"));

@@ -57,8 +57,8 @@ namespace WebDataModule
 			var overlayType = One2OverlayType.unknown;
 
 			var isParsed = System.Enum.TryParse<One2OverlayType>(type, out overlayType);
-			if (!isParsed && type.ToLowerInvariant() == "multi-length") {
-				overlayType = One2OverlayType.multi_length;
+			if (!isParsed) {
+				overlayType = type.ToLowerInvariant() == "multi-length" ? One2OverlayType.multi_length : One2OverlayType.unknown;
 			}
 
 			return overlayType;

@@ -190,8 +190,8 @@ namespace SimpleAcquisition.SDFiData
 
         /// <summary>
         /// The server birth date string wins over resiNo for the birth date. resiNo still supplies
-        /// gender. InvalidRegiNo ends up true only when resiNo is null. A wrong length or a parse
-        /// failure leaves it false.
+        /// gender. InvalidRegiNo ends up true when resiNo is null, of the wrong length or its date
+        /// cannot be parsed.
         /// </summary>
         private void SetBirthAndGender(int? resiNo, string birthDate)
         {
@@ -220,11 +220,11 @@ namespace SimpleAcquisition.SDFiData
                     resiNoStr = "0" + resiNoStr;
                 }
                 // Any other length is logged and skipped. Birth date and age are still set if the
-                // server date parsed, gender is left unchanged, and InvalidRegiNo ends up false.
+                // server date parsed, gender is left unchanged, and InvalidRegiNo ends up true.
                 if (resiNoStr.Length != 7)
                 {
                     Log.Debug("resiNo is invalid : " + resiNo.ToString());
-                    isInvalidRegiNo = false;
+                    isInvalidRegiNo = true;
                     return;
                 }
 
@@ -259,7 +259,7 @@ namespace SimpleAcquisition.SDFiData
                 {
                     birthStr = startNumber + birthStr;
                     // ParseExact throws on an impossible date such as month 13. The catch below
-                    // logs it and leaves InvalidRegiNo false.
+                    // logs it and sets InvalidRegiNo true.
                     _birthDate = DateTime.ParseExact(birthStr, "yyyyMMdd", null);
                 }
 
@@ -274,7 +274,7 @@ namespace SimpleAcquisition.SDFiData
             {
                 Log.Error(ex);
                 Log.Debug("Failed to Set Birth and Gender. ResiNo is invalid : " + resiNo.ToString());
-                isInvalidRegiNo = false;
+                isInvalidRegiNo = true;
             }
             finally
             {
