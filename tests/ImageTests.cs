@@ -22,6 +22,11 @@ namespace DataModule.Tests
             Assert.False(v);
             Assert.Equal(UtilityModule.RotationType.Flip, ImageUtility.GetJpegRotation(mirrored, out angle, out h, out v));
 
+            string motorola = TestImages.WriteJpeg(8, 4, 8, bigEndian: true);
+            Assert.Equal(RotateFlipType.Rotate270FlipNone, motorola.GetJpegRotation(out angle, out h, out v));
+            Assert.Equal(270, angle);
+            Assert.Equal(UtilityModule.RotationType.Rotate270, ImageUtility.GetJpegRotation(motorola, out angle, out h, out v));
+
             Assert.Equal(RotateFlipType.RotateNoneFlipNone, "missing.jpg".GetJpegRotation(out angle, out h, out v));
             Assert.Equal(UtilityModule.RotationType.Reset, ImageUtility.GetJpegRotation(null, out angle, out h, out v));
             Assert.Equal(UtilityModule.RotationType.Reset, ImageUtility.GetJpegRotation(TestImages.WriteJpeg(8, 4), out angle, out h, out v));

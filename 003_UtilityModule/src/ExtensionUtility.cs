@@ -96,7 +96,9 @@ namespace UtilityModule
                     {
                         return 1;
                     }
-                    return BitConverter.ToUInt16(image.GetPropertyItem(orientationId).Value, 0);
+                    // libgdiplus keeps the file's byte order; orientation is 1 to 8, so one byte is 0.
+                    byte[] value = image.GetPropertyItem(orientationId).Value;
+                    return value[0] | value[1];
                 }
             }
             catch (Exception)
