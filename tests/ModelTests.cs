@@ -63,6 +63,18 @@ namespace DataModule.Tests
             Assert.Null(patient.StudyList);
             Assert.Null(study.Parent);
             Assert.Null(study.SeriesList);
+
+            patient = new PatientDataModel("p", "c", "Minji", "", "Kim", DateTime.Today, 2);
+            StudyDataModel kept = new StudyDataModel("k", DateTime.Today, "d", "", patient);
+            study = new StudyDataModel("s", DateTime.Today, "d", "", patient);
+            patient.StudyList.Add(kept);
+            patient.StudyList.Add(study);
+
+            study.Dispose();
+
+            Assert.Contains(kept, patient.StudyList);
+            Assert.Same(patient, kept.Parent);
+            Assert.NotNull(kept.SeriesList);
         }
 
         private static int AgeOn(DateTime birth)
@@ -101,6 +113,10 @@ namespace DataModule.Tests
             PatientData female2000 = Searched(1012254);
             Assert.Equal(new DateTime(2010, 12, 25), female2000.BirthDate);
             Assert.Equal(GenderType.Female, female2000.Gender);
+            PatientData bornIn2000 = Searched(12254);
+            Assert.Equal(new DateTime(2000, 12, 25), bornIn2000.BirthDate);
+            Assert.Equal(GenderType.Female, bornIn2000.Gender);
+            Assert.False(bornIn2000.InvalidRegiNo);
 
             Assert.True(Searched(null, "1985-03-04").InvalidRegiNo);
             Assert.Equal(0, Searched(9001011, DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")).Age);
@@ -120,7 +136,7 @@ namespace DataModule.Tests
         [Fact]
         public void PatientData_MarksAResiNoOfTheWrongLengthOrDateInvalid()
         {
-            Assert.True(Searched(12345, "1985-03-04").InvalidRegiNo);
+            Assert.True(Searched(12345678, "1985-03-04").InvalidRegiNo);
             Assert.True(Searched(9013011).InvalidRegiNo);
         }
     }

@@ -125,17 +125,6 @@ namespace UtilityModule
             }
             list.Clear();
         }
-
-        /// <summary>
-        /// The reference is cleared before the item is disposed, so models that dispose each other
-        /// stop.
-        /// </summary>
-        public static void DisposeItem<T>(ref T item) where T : class, IDisposable
-        {
-            T target = item;
-            item = null;
-            target?.Dispose();
-        }
         #endregion
     }
 }

@@ -306,8 +306,8 @@ namespace DataModule.Data
         }
 
         /// <summary>
-        /// Records the original path first, then swaps in a resized copy when GetNewFileSize asks
-        /// for one. The scale of that resize is kept for ResizeImageScale.
+        /// Records the original path, and a resized copy when GetNewFileSize asks for one, once the
+        /// file has been read. The scale of that resize is kept for ResizeImageScale.
         /// </summary>
         void CheckImageSize(string checkImagePath)
         {
@@ -315,10 +315,7 @@ namespace DataModule.Data
             string newFilePath = checkImagePath;
             try
             {
-                // This is set before the file is opened, so OriginImageFilePath takes the new
-                // value even when loading fails. In that case _imageFilePath keeps its previous
-                // value.
-                _originImageFilePath = newFilePath;
+                // When loading fails, both paths keep their previous values.
                 int newWidth, newHeight;
                 double resizeImageScale = 1.0;
                 using (System.Drawing.Image img = Image.FromFile(checkImagePath))
@@ -332,6 +329,7 @@ namespace DataModule.Data
                 {
                     newFilePath = DataUtility.ResizeImage(checkImagePath, newWidth, newHeight, null);
                 }
+                _originImageFilePath = checkImagePath;
                 _imageFilePath = newFilePath;
                 _resizeImageScale = resizeImageScale;
             }
@@ -444,7 +442,7 @@ namespace DataModule.Data
                 if(disposing)
                 {
                     InstanceThumbnailImg = null;
-                    UtilityModule.CommonUtility.DisposeItem<SeriesDataModel>(ref _parent);
+                    _parent = null;
                 }
             }
 

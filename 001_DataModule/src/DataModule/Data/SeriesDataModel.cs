@@ -238,7 +238,7 @@ namespace DataModule.Data
             {
                 if(disposing)
                 {
-                    CommonUtility.DisposeItem<StudyDataModel>(ref _parent);
+                    _parent = null;
                     CommonUtility.DisposeList<InstanceDataModel>(_instanceList);
                     _instanceList = null;
                 }

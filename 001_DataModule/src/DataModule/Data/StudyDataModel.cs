@@ -111,7 +111,7 @@ namespace DataModule.Data
             {
                 if(disposing)
                 {
-                    CommonUtility.DisposeItem<PatientDataModel>(ref _parent);
+                    _parent = null;
                     CommonUtility.DisposeList<SeriesDataModel>(_seriesList);
                     // Cleared after the items are disposed, so later access finds null rather than
                     // disposed items.

@@ -213,13 +213,13 @@ namespace SimpleAcquisition.SDFiData
                 }
 
                 var resiNoStr = resiNo.ToString();
-                // An int drops a leading zero. For example, 0101053 arrives as 101053, is padded
-                // back to "0101053", and splits into "010105" and "3".
-                if (resiNoStr.Length == 6)
+                // An int drops leading zeros. For example, 0101053 arrives as 101053, is padded
+                // back to "0101053", and splits into "010105" and "3"; 0012254 arrives as 12254.
+                if (resiNoStr.Length < 7)
                 {
-                    resiNoStr = "0" + resiNoStr;
+                    resiNoStr = resiNoStr.PadLeft(7, '0');
                 }
-                // Any other length is logged and skipped. Birth date and age are still set if the
+                // A longer number is logged and skipped. Birth date and age are still set if the
                 // server date parsed, gender is left unchanged, and InvalidRegiNo ends up true.
                 if (resiNoStr.Length != 7)
                 {

@@ -35,10 +35,10 @@ namespace SimpleAcquisition.SDFiData
             get => _originImagePath;
             set
             {
-                _originImagePath = value;
                 // With one argument this binds to the private overload, the one without an
                 // optional parameter. That overload does the delete-and-reload work.
-                ChangeOriginPath(_originImagePath);
+                ChangeOriginPath(value);
+                _originImagePath = value;
                 OnPropertyChanged("OriginImagePath");
             }
         }
@@ -129,7 +129,7 @@ namespace SimpleAcquisition.SDFiData
 
         private void ChangeOriginPath(string filePath)
         {
-            // The path is already stored at this point. For a missing file, the previous
+            // The previous path is still stored at this point. For a missing file, the previous
             // thumbnail, orientation and info remain.
             if (!File.Exists(filePath))
             {
@@ -137,7 +137,7 @@ namespace SimpleAcquisition.SDFiData
             }
 
             // 기존 파일이 있으면 먼저 지우기
-            DeleteEditImages();
+            DeleteEditImages(filePath);
             
             // GetJpegRotation writes the fields through out parameters, bypassing the setters, so
             // the notifications below are raised by hand.
@@ -210,13 +210,13 @@ namespace SimpleAcquisition.SDFiData
         // originPath를 변경해 rotateFlip된 이미지를 바라볼 때
         // 이미지 이외의 프로그램이 이미지를 점유하고 있어 이미지 변경이 되지 않는 문제가 발생함
         // 그래서 이미지들을 모두 지움
-        private void DeleteEditImages()
+        private void DeleteEditImages(string newOriginPath)
         {
             // 회전/뒤집기/자르기 후 저장한 파일. 회전/뒤집기/자르기 하지 않은 경우 경로는 originPath와 같음
-            if (_rotatedOriginPath != OriginImagePath && File.Exists(_rotatedOriginPath))
+            if (_rotatedOriginPath != OriginImagePath && _rotatedOriginPath != newOriginPath && File.Exists(_rotatedOriginPath))
             {
-                // The inequality check keeps the original file from being deleted when no edit was
-                // saved.
+                // The inequality checks keep the previous original, when no edit was saved, and the
+                // new original from being deleted.
                 File.Delete(_rotatedOriginPath);
             }
 
