@@ -48,6 +48,8 @@ namespace DataModule.Tests
             Assert.Equal("1", Tags(fresh)["count"]);
             Assert.Equal("7", Tags(CommonUtility.SetModifiedTag("", 7))["modified_date_utc"]);
             Assert.Equal(Matrix.Identity, CommonUtility.GetTransformFromTag(""));
+
+            Assert.Equal("", Tags(new WebSeriesTags().WriteXml())["origin_data_ext"]);
         }
 
         [Fact]

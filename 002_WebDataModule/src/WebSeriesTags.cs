@@ -36,6 +36,7 @@ namespace WebDataModule
 			modified_date_utc = -62135596800000;
 
 			count = 0;
+			origin_data_ext = string.Empty;
 		}
 
 		/// <summary>
