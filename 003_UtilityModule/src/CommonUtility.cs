@@ -110,16 +110,9 @@ namespace UtilityModule
         #endregion
 
         #region Dispose
-        /// <summary>
-        /// Walks a copy, so an item that empties the list while it is disposed does no harm.
-        /// </summary>
         public static void DisposeList<T>(ICollection<T> list) where T : class, IDisposable
         {
-            if (list == null)
-            {
-                return;
-            }
-            foreach (T item in list.ToList())
+            foreach (T item in list)
             {
                 item?.Dispose();
             }
