@@ -192,7 +192,7 @@ namespace DataModule.Data
         public SeriesDataModel(string uniqueID, Int64 dateTime,
                              ModalityType modality, string description,
                              string tags, DataFmtType imageformat,
-                             string instanceUIDs, StudyDataModel patient,
+                             string instanceUIDs, StudyDataModel study,
                              InitialTransfromData transformData,
                              Int64 anatomicInfo, Double kvp, Double ma, Double dose,
                              Boolean iscalibrated, Double pixelX, Double pixelY,
@@ -210,7 +210,7 @@ namespace DataModule.Data
             InstanceUIDs = instanceUIDs;
             // Setting Parent does not add this series to the study's SeriesList. The caller must
             // add it.
-            Parent = patient;
+            Parent = study;
             InitialTransfrom = transformData;
             // Written to the field, so no InitialAngle notification is raised during construction.
             // The angle derives from the transform passed in.
