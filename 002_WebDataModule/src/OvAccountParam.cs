@@ -15,11 +15,11 @@ namespace WebDataModule
 		{
 		}
 
-		public OvAccountParam(string account, string hpwd, int interations)
+		public OvAccountParam(string account, string hpwd, int iterations)
 		{
 			Account = account;
 			HPwd = hpwd;
-			Iterations = interations;
+			Iterations = iterations;
 			Authority = 0;
 			Created = 0;
 		}

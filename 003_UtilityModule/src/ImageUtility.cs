@@ -18,16 +18,16 @@ namespace UtilityModule
     public static class ImageUtility
     {
         /// <summary>
-        /// The same EXIF reading as ExtensionUtility.GetJpegRotation; orientation is the angle in
+        /// The same EXIF reading as ExtensionUtility.GetJpegRotation; angle is the turn in
         /// degrees. Reset when there is nothing to undo.
         /// </summary>
-        public static RotationType GetJpegRotation(string path, out int orientation, out bool isHFlip, out bool isVFlip)
+        public static RotationType GetJpegRotation(string path, out int angle, out bool isHFlip, out bool isVFlip)
         {
-            if (path.GetJpegRotation(out orientation, out isHFlip, out isVFlip) == RotateFlipType.RotateNoneFlipNone)
+            if (path.GetJpegRotation(out angle, out isHFlip, out isVFlip) == RotateFlipType.RotateNoneFlipNone)
             {
                 return RotationType.Reset;
             }
-            switch (orientation)
+            switch (angle)
             {
                 case 90:
                     return RotationType.Rotate90;

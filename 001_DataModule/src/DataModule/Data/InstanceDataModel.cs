@@ -54,12 +54,12 @@ namespace DataModule.Data
         /// </summary>
         private bool _setInitMatrix;
         /// <summary>
-        /// _intlaMatirx를 참조하여 수평 반전을 설정한다.(최초 설정 시만 사용 해야함)
+        /// _initialMatrix를 참조하여 수평 반전을 설정한다.(최초 설정 시만 사용 해야함)
         /// default = false
         /// </summary>
         private bool _initHFlip;
         /// <summary>
-        /// _intlaMatirx를 참조하여 수직 반전을 설정한다.(최초 설정 시만 사용 해야함)
+        /// _initialMatrix를 참조하여 수직 반전을 설정한다.(최초 설정 시만 사용 해야함)
         /// default = false
         /// </summary>
         private bool _initVFlip;
@@ -382,11 +382,11 @@ namespace DataModule.Data
 
         void SetInitImageOrientation()
         {
-            int orientation;
+            int angle;
             bool isHFlip, isVFlip;
             // Reads ImageFilePath, which may be the resized copy. A Reset result leaves the flips
             // taken from the matrix unchanged.
-            if(ImageUtility.GetJpegRotation(ImageFilePath, out orientation, out isHFlip, out isVFlip) != UtilityModule.RotationType.Reset)
+            if(ImageUtility.GetJpegRotation(ImageFilePath, out angle, out isHFlip, out isVFlip) != UtilityModule.RotationType.Reset)
             {
                 if(isHFlip) _initHFlip = !(_initHFlip);
                 if(isVFlip) _initVFlip = !(_initVFlip);
