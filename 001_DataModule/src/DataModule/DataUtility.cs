@@ -76,7 +76,7 @@ namespace DataModule
                 // 가로 사이즈가 크거나 가로 세로 모두 큰 경우 : 가로 사이즈를 2000으로
                 if (originWidth > originHeight)
                 {
-                    sizeScale = 2000.0 / (double)originWidth;
+                    sizeScale = 2000.0 / originWidth;
                     newWidth = 2000;
                     // The cast truncates. For example, 3001x1000 gives 1000 × 0.66644 = 666.44,
                     // which becomes 666.
@@ -84,7 +84,7 @@ namespace DataModule
                 }
                 else // 세로 사이즈가 더 큰 경우 : 세로 사이즈를 2000으로
                 {
-                    sizeScale = 2000.0 / (double)originHeight;
+                    sizeScale = 2000.0 / originHeight;
                     newHeight = 2000;
                     newWidth = (int)(originWidth * sizeScale);
                 }

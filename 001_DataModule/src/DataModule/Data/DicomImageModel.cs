@@ -320,7 +320,7 @@ namespace DataModule.Data
         {
             #region 범위형 또는 부호형일 때 Windowing의 초기값 설정
             // Assumes BitsAllocated is below 31, so that 2^n fits in an int.
-            int referenceValue = (int)Math.Pow(2.0, (double)_bitsAllocated);
+            int referenceValue = (int)Math.Pow(2.0, _bitsAllocated);
             // Example: 8 bits gives width 256 and center 130. 16 bits gives width 65536 and center
             // 32770.
             _windowWidth = referenceValue;

@@ -158,8 +158,7 @@ namespace DataModule.Data
         }
 
         /// <summary>
-        /// Without a parent this returns -1, which is not a named member, so callers must handle
-        /// that value.
+        /// Without a parent this returns unknown.
         /// </summary>
         public DataFmtType ImageFormat
         {
@@ -167,7 +166,7 @@ namespace DataModule.Data
             {
                 if(Parent != null) 
                     return Parent.ImageFormat;
-                return (DataFmtType)(-1);
+                return DataFmtType.unknown;
             }
         }
 
